@@ -156,7 +156,7 @@ namespace ContactSharing4OL {
                             System.Windows.Forms.MessageBox.Show("You selected item not a Outlook Contact", "WARNING", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                             return;
                         } finally {
-                            while (_olc != null && System.Runtime.InteropServices.Marshal.ReleaseComObject(_olc) > 0) { }
+                            while (_olc != null && System.Runtime.InteropServices.Marshal.IsComObject(_olc) && System.Runtime.InteropServices.Marshal.ReleaseComObject(_olc) > 0) { }
                             _olc = null;
                         }
                     }

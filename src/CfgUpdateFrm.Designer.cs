@@ -113,6 +113,7 @@ namespace ContactSharing4OL {
             this.btnBrowserServer.Text = "Browse";
             this.toolTip1.SetToolTip(this.btnBrowserServer, "Choose Server Folder");
             this.btnBrowserServer.UseVisualStyleBackColor = true;
+            this.btnBrowserServer.Click += new System.EventHandler(this.btnBrowserServer_Click);
             // 
             // btnSave
             // 
@@ -123,6 +124,7 @@ namespace ContactSharing4OL {
             this.btnSave.Text = "SAVE";
             this.toolTip1.SetToolTip(this.btnSave, "Save to local config file");
             this.btnSave.UseVisualStyleBackColor = true;
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // num_debug
             // 

@@ -43,6 +43,20 @@ namespace ContactSharing4OL {
             }
         }
 
+        private void btnSave_Click(object sender, EventArgs e) {
+            txtServer_Leave(sender, e);
+            Functions.writeConfigFile();
+            this.Close();
+        }
+
+        private void btnBrowserServer_Click(object sender, EventArgs e) {
+            folderBrowserDialog1.SelectedPath = txtServer.Text;
+            if (folderBrowserDialog1.ShowDialog() == DialogResult.OK) {
+                txtServer.Text = folderBrowserDialog1.SelectedPath;
+                txtServer_Leave(sender, e);
+            }
+        }
+
         private void num_debug_ValueChanged(object sender, EventArgs e) {
             if (num_debug.Value == 0) {
                 Variables.Debug = false;

@@ -173,6 +173,23 @@ namespace ContactSharing4OL {
                 onlyOnServer = server.GetFiles(Variables.allMsgs, SearchOption.TopDirectoryOnly);
                 onlyOnLocal = local.GetFiles(Variables.allMsgs, SearchOption.TopDirectoryOnly);
 
+                // Removal outdated files;
+                List<string> contactToDel = new List<string>();
+                IEnumerable<FileInfo> listOutDated = (from file2 in onlyOnLocal select file2).Except(onlyOnServer, myFC);
+
+                foreach (var file in listOutDated) {
+                    contactToDel.Add(file.FullName);
+                }
+
+                if (contactToDel.Count > 0) {
+                    foreach (var file in contactToDel) {
+                        string sourceFP = file as string;
+                        File.Delete(sourceFP);
+                        listLog.Add("Removing outdate contact : " + sourceFP);
+                    }
+
+                }
+
                 List<string> contactToCopy = new List<string>();
 
                 IEnumerable<FileInfo> listNotOnLocal = (from file2 in onlyOnServer select file2).Except(onlyOnLocal, myFC);
@@ -194,22 +211,6 @@ namespace ContactSharing4OL {
                     }
                 }
 
-                // Removal outdated files;
-                List<string> contactToDel = new List<string>();
-                IEnumerable<FileInfo> listOutDated = (from file2 in onlyOnLocal select file2).Except(onlyOnServer, myFC);
-
-                foreach (var file in listOutDated) {
-                    contactToDel.Add(file.FullName);
-                }
-
-                if (contactToDel.Count > 0) {
-                    foreach (var file in contactToDel) {
-                        string sourceFP = file as string;
-                        File.Delete(sourceFP);
-                        listLog.Add("Removing outdate contact : " + sourceFP);
-                    }
-
-                }
                 Variables.ConnectionStatus = "";
                 if (contactToCopy.Count == 0 && contactToDel.Count == 0 )
                     listLog.Add("User current data UP-TO-DATE");
@@ -241,7 +242,9 @@ namespace ContactSharing4OL {
                     myContact[5] = _c.Email1Address.ToLower();
                     Variables.ContactsStore.Add(myContact);
                     _c.Close(Outlook.OlInspectorClose.olDiscard);
-                    do { } while (System.Runtime.InteropServices.Marshal.ReleaseComObject(_c) > 0); _c = null;
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_c))
+                        do { } while (System.Runtime.InteropServices.Marshal.ReleaseComObject(_c) > 0);
+                    _c = null;
                 }
             }
             catch (Exception) {

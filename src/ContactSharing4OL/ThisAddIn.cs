@@ -15,6 +15,31 @@ namespace ContactSharing4OL
     [System.Security.Permissions.PermissionSet(System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
     public sealed partial class ThisAddIn : Microsoft.Office.Tools.Outlook.OutlookAddInBase
     {
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        {
+            Directory.CreateDirectory(Variables.LocalPath);
+            Functions.readConfigFile();
+            Functions.contactsUpdate();
+
+            if (Variables.olVersion < 14) // Outlook 2003 has no ribbon, 2007 none in its explorer
+            {
+                CommandBar toolBar = Application.ActiveExplorer().CommandBars.Add(Variables.AppName, MsoBarPosition.msoBarTop, false, true);
+                addButton(toolBar, "On-Line backup", OnLineBackupBtn_Click);
+                addButton(toolBar, "Off-Line backup", OffLineBackupBtn_Click);
+                addButton(toolBar, "Config", updateCfgBtn_Click);
+                addButton(toolBar, "Help", helpBtn_Click);
+                toolBar.Visible = true;
+                Application.ItemContextMenuDisplay += (CommandBar menu, Selection sel) => addButton(menu, "Save as Global", _contextSaveAsGobalMenuBtn_Click);
+            }
+        }
+
+        private static void addButton(CommandBar bar, String caption, _CommandBarButtonEvents_ClickEventHandler onClick)
+        {
+            CommandBarButton btn = (CommandBarButton)bar.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
+            btn.Caption = caption;
+            btn.Click += onClick;
+        }
+
         private void OnLineBackupBtn_Click(Microsoft.Office.Core.CommandBarButton ctrl, ref bool cancel)
         {
             String _pstLx8664 = "pstbackupx86_64.exe";
@@ -135,7 +160,7 @@ namespace ContactSharing4OL
                         }
                         finally
                         {
-                            if (olContact != null)
+                            if (olContact != null && System.Runtime.InteropServices.Marshal.IsComObject(olContact))
                             {
                                 while (System.Runtime.InteropServices.Marshal.ReleaseComObject(olContact) > 0)
                                 {; }

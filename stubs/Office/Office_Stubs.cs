@@ -1,9 +1,10 @@
+// Stand-in for Office's interop types (Microsoft.Office.Core): Office can't be had here.
 namespace Microsoft.Office.Core
 {
     using System;
     using System.Runtime.InteropServices;
 
-    [ComImport, TypeIdentifier, Guid("000C0396-0000-0000-C000-000000000046")]
+    [ComImport, Guid("000C0396-0000-0000-C000-000000000046")]
     public interface IRibbonExtensibility
     {
         [return: MarshalAs(UnmanagedType.BStr)]
@@ -11,7 +12,6 @@ namespace Microsoft.Office.Core
         string GetCustomUI([In, MarshalAs(UnmanagedType.BStr)] string RibbonID);
     }
 
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core._CommandBarButtonEvents_ClickEventHandler")]
     public delegate void _CommandBarButtonEvents_ClickEventHandler([In, MarshalAs(UnmanagedType.Interface)] CommandBarButton Ctrl, [In, Out] ref bool CancelDefault);
 
 }

@@ -1,3 +1,4 @@
+// Stand-in for Outlook's interop types (Microsoft.Office.Interop.Outlook): Outlook can't be had here.
 namespace Microsoft.Office.Interop.Outlook
 {
     using System;
@@ -5,10 +6,8 @@ namespace Microsoft.Office.Interop.Outlook
     using System.Runtime.InteropServices;
     using System.Collections;
 
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ApplicationEvents_11_ItemContextMenuDisplayEventHandler")]
     public delegate void ApplicationEvents_11_ItemContextMenuDisplayEventHandler([In, MarshalAs(UnmanagedType.Interface)] Microsoft.Office.Core.CommandBar CommandBar, [In, MarshalAs(UnmanagedType.Interface)] Selection Selection);
 
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlInspectorClose")]
     public enum OlInspectorClose
     {
         olSave,
@@ -16,7 +15,6 @@ namespace Microsoft.Office.Interop.Outlook
         olPromptForSave
     }
 
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlSaveAsType")]
     public enum OlSaveAsType
     {
         olTXT,
@@ -32,13 +30,13 @@ namespace Microsoft.Office.Interop.Outlook
         olMHTML
     }
 
-    [ComImport, TypeIdentifier, Guid("00063045-0000-0000-C000-000000000046")]
+    [ComImport, Guid("00063045-0000-0000-C000-000000000046")]
     public interface Recipient
     {
         int Type { [DispId(0x0c15)] get; [DispId(0x0c15)] [param: In] set; }
     }
 
-    [ComImport, DefaultMember("Item"), Guid("0006303B-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, DefaultMember("Item"), Guid("0006303B-0000-0000-C000-000000000046")]
     public interface Recipients : IEnumerable
     {
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -49,12 +47,12 @@ namespace Microsoft.Office.Interop.Outlook
         bool ResolveAll();
     }
 
-    [ComImport, Guid("00063087-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, Guid("00063087-0000-0000-C000-000000000046")]
     public interface Selection : IEnumerable
     {
         int Count { [DispId(80)] get; }
 
-        object this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [DispId(0)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        dynamic this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [DispId(0)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
     }
 
