@@ -172,7 +172,7 @@ namespace Microsoft.Office.Interop.Outlook
         public SelectionClass(IEnumerable<object> items) : base(items) { }
 
         // One-based, as in Outlook.
-        public dynamic this[object Index] { get { return this[Convert.ToInt32(Index) - 1]; } }
+        public dynamic this[object Index] { get { return base[Convert.ToInt32(Index) - 1]; } }
     }
 
     public class InspectorClass : Inspector

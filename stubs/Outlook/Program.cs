@@ -86,11 +86,13 @@ namespace OutlookStandIn
             Text = "Message: " + mail.Subject;
             Size = new Size(600, 300);
             Label recipients = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
-            Activated += (s, e) => recipients.Text = string.Join("\n", new[] { OlMailRecipientType.olTo, OlMailRecipientType.olCC, OlMailRecipientType.olBCC }
+            EventHandler show = (s, e) => recipients.Text = string.Join("\n", new[] { OlMailRecipientType.olTo, OlMailRecipientType.olCC, OlMailRecipientType.olBCC }
                 .Select(t => t.ToString().Substring(2) + ": " + string.Join("; ", ((RecipientsClass)mail.Recipients).Where(r => r.Type == (int)t).Select(r => r.Name))));
+            show(null, null);
             ToolStrip bar = new ToolStrip { ImageScalingSize = new Size(32, 32) };
             if (version >= 12)
                 bar.Items.AddRange(Ribbon.Items(ribbon, Ribbon.Child(Ribbon.Load(ribbon, "Microsoft.Outlook.Mail.Compose"), "ribbon"), () => inspector, false));
+            foreach (ToolStripItem button in bar.Items) button.Click += show;
             Controls.Add(recipients);
             Controls.Add(bar);
         }
