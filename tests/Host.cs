@@ -40,22 +40,23 @@ namespace ContactSharing4OL.Tests
             return ribbon;
         }
 
-        // Runs the action; each modal window that it opens goes in turn to the next answer (Cancel when none is left).
-        // Returns their titles.
+        // Runs the action; each modal window that it opens goes in turn to the next answer (Cancel when none is left),
+        // after the timer's tick, so that an answer may open another. Returns their titles.
         public static List<string> Dialogs(System.Action action, params Action<Form>[] answers)
         {
             List<Form> seen = new List<Form>();
             List<string> titles = new List<string>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
+                DateTime end = DateTime.Now.AddSeconds(20);
                 timer.Tick += (s, e) =>
                 {
+                    if (DateTime.Now > end) seen.ForEach(form => form.DialogResult = DialogResult.Abort); // an answer that closed nothing
                     foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList().Where(f => f.Modal && !seen.Contains(f)))
                     {
                         seen.Add(form);
                         titles.Add(form.Text);
-                        if (seen.Count <= answers.Length) answers[seen.Count - 1](form);
-                        else form.DialogResult = DialogResult.Cancel;
+                        form.BeginInvoke(seen.Count <= answers.Length ? answers[seen.Count - 1] : Answer(DialogResult.Cancel), form);
                     }
                 };
                 timer.Start();
