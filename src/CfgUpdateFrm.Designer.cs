@@ -148,7 +148,7 @@ namespace ContactSharing4OL {
             this.AcceptButton = this.btnSave;
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(455, 130);
+            this.ClientSize = new System.Drawing.Size(524, 130);
             this.Controls.Add(this.btnClearLocal);
             this.Controls.Add(this.btnBrowserServer);
             this.Controls.Add(this.btnSave);
