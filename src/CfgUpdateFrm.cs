@@ -50,7 +50,6 @@ namespace ContactSharing4OL {
         }
 
         private void btnBrowserServer_Click(object sender, EventArgs e) {
-            folderBrowserDialog1.SelectedPath = txtServer.Text;
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK) {
                 txtServer.Text = folderBrowserDialog1.SelectedPath;
                 txtServer_Leave(sender, e);
