@@ -29,7 +29,7 @@ namespace ContactSharing4OL
                 addButton(toolBar, "Config", updateCfgBtn_Click);
                 addButton(toolBar, "Help", helpBtn_Click);
                 toolBar.Visible = true;
-                Application.ItemContextMenuDisplay += (CommandBar menu, Selection sel) => addButton(menu, "Save as Global", _contextSaveAsGobalMenuBtn_Click);
+                Application.ItemContextMenuDisplay += (CommandBar menu, Selection sel) => addButton(menu, "Save as Global", _contextSaveAsGlobalMenuBtn_Click);
             }
         }
 
@@ -124,7 +124,7 @@ namespace ContactSharing4OL
         }
 
         //-menu: right click and select "Contacts" -> "Save as Global" to save 1-n contact(s) to 'Global Contacts'
-        private void _contextSaveAsGobalMenuBtn_Click(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault)
+        private void _contextSaveAsGlobalMenuBtn_Click(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault)
         {
             if (!ToolBox.directoryWriteAble(Variables.ServerPath))
             {
@@ -182,8 +182,8 @@ namespace ContactSharing4OL
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Information);
             }
-        } //-_contextSaveAsGobalMenuBtn_Click()
-        //-end of menu for save as goal
+        } //-_contextSaveAsGlobalMenuBtn_Click()
+        //-end of menu for save as global
 
         #region VSTO generated code
 
