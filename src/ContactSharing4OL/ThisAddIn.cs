@@ -207,7 +207,7 @@ namespace ContactSharing4OL
 
         #endregion
 
-        #region ListerspkzaluListerConnector Methods...
+        #region VSTO host adapter Methods...
 
         /// <summary>
         /// Initializes the internal state of the Outlook add-in.
