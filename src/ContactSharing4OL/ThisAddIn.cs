@@ -47,8 +47,8 @@ namespace ContactSharing4OL
 
             int cnt = 0;
             int ovcnt = 0;
-            String outLookPDFs = "";
-            String outLookPDFsLocal = "";
+            String outLookDataFiles = "";
+            String outLookDataFilesLocal = "";
             String _warningMsg = "\n\nOn-Line backup support localdrive only, below items will be ignored\n\n";
 
             Stores stores = Globals.ThisAddIn.Application.Session.Stores;
@@ -62,8 +62,8 @@ namespace ContactSharing4OL
                         if (ToolBox.isLocalDrive(store.FilePath))
                         {
                             cnt++;
-                            outLookPDFs += "\"" + store.FilePath + "\" ";
-                            outLookPDFsLocal += "\"" + store.FilePath + "\"\n";
+                            outLookDataFiles += "\"" + store.FilePath + "\" ";
+                            outLookDataFilesLocal += "\"" + store.FilePath + "\"\n";
                         }
                         else
                         {
@@ -82,11 +82,11 @@ namespace ContactSharing4OL
 
             if (ovcnt > 0)
             {
-                outLookPDFsLocal += _warningMsg;
+                outLookDataFilesLocal += _warningMsg;
             }
             DialogResult result;
             result = MessageBox.Show("Press YES to start backup below Outlook data\n\n" +
-                outLookPDFsLocal, "Outlook backup", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
+                outLookDataFilesLocal, "Outlook backup", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
 
             if (result == DialogResult.Yes)
             {
@@ -96,7 +96,7 @@ namespace ContactSharing4OL
                     p.StartInfo.FileName = Path.Combine(progPath, _pstLx8664);
                 else
                     p.StartInfo.FileName = Path.Combine(progPath, _pstLx86);
-                p.StartInfo.Arguments = outLookPDFs;
+                p.StartInfo.Arguments = outLookDataFiles;
                 p.Start();
 
             }
