@@ -26,8 +26,7 @@ namespace ContactSharing4OL {
                         frmGlobal.ShowDialog();
                         if (frmGlobal.getRecipients.Count > 0) {
                             foreach (string myRecipientEmail in frmGlobal.getRecipients) {
-                                string ContactEmail = myRecipientEmail as string;
-                                Microsoft.Office.Interop.Outlook.Recipient myRecipient = _MailItem.Recipients.Add(ContactEmail);
+                                Microsoft.Office.Interop.Outlook.Recipient myRecipient = _MailItem.Recipients.Add(myRecipientEmail);
                                 myRecipient.Type = (int)frmGlobal.getRecipientType;
                             }
                             _MailItem.Recipients.ResolveAll();
@@ -43,8 +42,7 @@ namespace ContactSharing4OL {
                 frmGlobal.ShowDialog();
                 if (frmGlobal.getRecipients.Count > 0) {
                     foreach (string myRecipientEmail in frmGlobal.getRecipients) {
-                        string ContactEmail = myRecipientEmail as string;
-                        Microsoft.Office.Interop.Outlook.Recipient myRecipient = newMailItem.Recipients.Add(ContactEmail);
+                        Microsoft.Office.Interop.Outlook.Recipient myRecipient = newMailItem.Recipients.Add(myRecipientEmail);
                         myRecipient.Type = (int)frmGlobal.getRecipientType;
                     }
                     newMailItem.Recipients.ResolveAll();
@@ -60,8 +58,7 @@ namespace ContactSharing4OL {
                 frmGlobal.ShowDialog();
                 if (frmGlobal.getRecipients.Count > 0) {
                     foreach (string myRecipientEmail in frmGlobal.getRecipients) {
-                        string ContactEmail = myRecipientEmail as string;
-                        Microsoft.Office.Interop.Outlook.Recipient myRecipient = newMailItem.Recipients.Add(ContactEmail);
+                        Microsoft.Office.Interop.Outlook.Recipient myRecipient = newMailItem.Recipients.Add(myRecipientEmail);
                         myRecipient.Type = (int)frmGlobal.getRecipientType;
                     }
                     newMailItem.Recipients.ResolveAll();
@@ -83,7 +80,7 @@ namespace ContactSharing4OL {
                 if (PstItem.IsDataFileStore) {
                     string extension = PstItem.FilePath.Substring(PstItem.FilePath.LastIndexOf(".") + 1);
                     if (!extension.ToLower().Contains("ost")) {
-                        if (ToolBox.isLocalDrive(@PstItem.FilePath)) {
+                        if (ToolBox.isLocalDrive(PstItem.FilePath)) {
                             local_count++;
                             confirmstr += ("\"" + PstItem.FilePath + "\" ");
                             show += ("\"" + PstItem.FilePath + "\"" + "\n");

@@ -126,11 +126,9 @@ namespace ContactSharing4OL {
                 StreamReader sr = new StreamReader(CfgFile);
                 string line = "";
                 while ((line = sr.ReadLine()) != null) {
-                    string para = string.Empty;
                     string value = string.Empty;
 
                     if (line.ToUpper().Contains("SERVERPATH")) {
-                        para = line.Split('=')[0];
                         value = line.Split('=')[1];
                         if (value.EndsWith(@"\")) {
                             value = value.Substring(0, value.Length - 1);
@@ -139,7 +137,6 @@ namespace ContactSharing4OL {
                     }
 
                     if (line.ToUpper().Contains("DEBUG")) {
-                        para = line.Split('=')[0];
                         value = line.Split('=')[1];
                         if (value.Equals("1") 
                             || value.ToUpper().Equals("YES")
@@ -182,8 +179,7 @@ namespace ContactSharing4OL {
                 }
 
                 if (contactToDel.Count > 0) {
-                    foreach (var file in contactToDel) {
-                        string sourceFP = file as string;
+                    foreach (var sourceFP in contactToDel) {
                         File.Delete(sourceFP);
                         listLog.Add("Removing outdate contact : " + sourceFP);
                     }
@@ -194,15 +190,12 @@ namespace ContactSharing4OL {
 
                 IEnumerable<FileInfo> listNotOnLocal = (from file2 in onlyOnServer select file2).Except(onlyOnLocal, myFC);
 
-                string TMPNinName = "";
                 foreach (var file in listNotOnLocal) {
-                    TMPNinName += file.Name + "\n";
                     contactToCopy.Add(file.Name);
                 }
 
                 if (contactToCopy.Count > 0) {
-                    foreach (var file in contactToCopy) {
-                        string sourceFP = file as string;
+                    foreach (var sourceFP in contactToCopy) {
                         string sf = Path.Combine(srcPath, sourceFP);
                         string ir = Path.Combine(desPath, sourceFP);
 
@@ -272,7 +265,7 @@ namespace ContactSharing4OL {
             string filename = Path.Combine(Variables.ServerPath, _olc.Email1Address + ".msg");
             listLog.Add("debug line : " + filename);
             
-            ((Outlook._ContactItem)_olc).SaveAs(filename, Outlook.OlSaveAsType.olMSGUnicode);
+            _olc.SaveAs(filename, Outlook.OlSaveAsType.olMSGUnicode);
         }
 
         public static void clearLocalData() {

@@ -55,7 +55,7 @@ namespace Microsoft.Office.Interop.Outlook
         Recipients Recipients { get; }
     }
 
-    public interface _ContactItem
+    public interface ContactItem
     {
         string FileAs { get; set; }
         string BusinessTelephoneNumber { get; set; }
@@ -66,10 +66,6 @@ namespace Microsoft.Office.Interop.Outlook
         string Email1Address { get; set; }
         void Close(OlInspectorClose SaveMode);
         void SaveAs(string Path, object Type);
-    }
-
-    public interface ContactItem : _ContactItem
-    {
     }
 
     public enum OlMailRecipientType
