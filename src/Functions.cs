@@ -162,17 +162,17 @@ namespace ContactSharing4OL {
                 DirectoryInfo server = new DirectoryInfo(srcPath);
                 DirectoryInfo local = new DirectoryInfo(desPath);
 
-                IEnumerable<FileInfo> onlyOnServer = null;
-                IEnumerable<FileInfo> onlyOnLocal = null;
+                IEnumerable<FileInfo> serverFiles = null;
+                IEnumerable<FileInfo> localFiles = null;
 
                 FileCompare myFC = new FileCompare();
 
-                onlyOnServer = server.GetFiles(Variables.allMsgs, SearchOption.TopDirectoryOnly);
-                onlyOnLocal = local.GetFiles(Variables.allMsgs, SearchOption.TopDirectoryOnly);
+                serverFiles = server.GetFiles(Variables.allMsgs, SearchOption.TopDirectoryOnly);
+                localFiles = local.GetFiles(Variables.allMsgs, SearchOption.TopDirectoryOnly);
 
                 // Removal outdated files;
                 List<string> contactToDel = new List<string>();
-                IEnumerable<FileInfo> listOutDated = (from file2 in onlyOnLocal select file2).Except(onlyOnServer, myFC);
+                IEnumerable<FileInfo> listOutDated = (from file2 in localFiles select file2).Except(serverFiles, myFC);
 
                 foreach (var file in listOutDated) {
                     contactToDel.Add(file.FullName);
@@ -188,7 +188,7 @@ namespace ContactSharing4OL {
 
                 List<string> contactToCopy = new List<string>();
 
-                IEnumerable<FileInfo> listNotOnLocal = (from file2 in onlyOnServer select file2).Except(onlyOnLocal, myFC);
+                IEnumerable<FileInfo> listNotOnLocal = (from file2 in serverFiles select file2).Except(localFiles, myFC);
 
                 foreach (var file in listNotOnLocal) {
                     contactToCopy.Add(file.Name);
@@ -197,9 +197,9 @@ namespace ContactSharing4OL {
                 if (contactToCopy.Count > 0) {
                     foreach (var sourceFP in contactToCopy) {
                         string sf = Path.Combine(srcPath, sourceFP);
-                        string ir = Path.Combine(desPath, sourceFP);
+                        string df = Path.Combine(desPath, sourceFP);
 
-                        File.Copy(sf, ir, true);
+                        File.Copy(sf, df, true);
                         listLog.Add("Copying update contact : " + sourceFP);
                     }
                 }
